@@ -522,9 +522,9 @@ namespace CardPrint
                 if (System.Windows.Forms.DialogResult.Abort == frm.ShowDialog(this)) return;
                 // The stored address and port are only updated when all four parts and the port
                 // are non-empty. This handler does not rebuild m_IOPort.
-                if (!string.IsNullOrEmpty(frm.m_IP1) && !string.IsNullOrEmpty(frm.m_IP2) && !string.IsNullOrEmpty(frm.m_IP3) && !string.IsNullOrEmpty(frm.m_IP4) && !string.IsNullOrEmpty(frm.m_Port))
+                if (!string.IsNullOrEmpty(frm.Ip1) && !string.IsNullOrEmpty(frm.Ip2) && !string.IsNullOrEmpty(frm.Ip3) && !string.IsNullOrEmpty(frm.Ip4) && !string.IsNullOrEmpty(frm.m_Port))
                 {
-                    this.IP = string.Format("{0}.{1}.{2}.{3}", frm.m_IP1, frm.m_IP2, frm.m_IP3, frm.m_IP4);
+                    this.IP = string.Format("{0}.{1}.{2}.{3}", frm.Ip1, frm.Ip2, frm.Ip3, frm.Ip4);
                     this._PORT = frm.m_Port;
                 }
             }
@@ -603,9 +603,9 @@ namespace CardPrint
                     {
                         FrmSetETH frm = new FrmSetETH(this.IP, this._PORT);
                         if (System.Windows.Forms.DialogResult.Abort == frm.ShowDialog(this)) return;
-                        if (!string.IsNullOrEmpty(frm.m_IP1) && !string.IsNullOrEmpty(frm.m_IP2) && !string.IsNullOrEmpty(frm.m_IP3) && !string.IsNullOrEmpty(frm.m_IP4) && !string.IsNullOrEmpty(frm.m_Port))
+                        if (!string.IsNullOrEmpty(frm.Ip1) && !string.IsNullOrEmpty(frm.Ip2) && !string.IsNullOrEmpty(frm.Ip3) && !string.IsNullOrEmpty(frm.Ip4) && !string.IsNullOrEmpty(frm.m_Port))
                         {
-                            this.IP = string.Format("{0}.{1}.{2}.{3}", frm.m_IP1, frm.m_IP2, frm.m_IP3, frm.m_IP4);
+                            this.IP = string.Format("{0}.{1}.{2}.{3}", frm.Ip1, frm.Ip2, frm.Ip3, frm.Ip4);
                             this._PORT = frm.m_Port;
                             string port_= string.Format("{0},{1}", this.IP, this._PORT);
                             m_IOPort = new IOPort(port_);

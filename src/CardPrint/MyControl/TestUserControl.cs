@@ -45,7 +45,7 @@ namespace CardPrint.MyControl
 
         private ComponentResourceManager GetResources()
         {
-            System.Resources.ComponentResourceManager resources = new System.Resources.ComponentResourceManager(GetType());
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(GetType());
             return resources;
         }
         private System.Windows.Forms.Button btnClear;

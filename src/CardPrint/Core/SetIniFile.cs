@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace CardPrint.Core
+{
+    /// <summary>
+    /// Reads and writes .ini files with the signatures of the Windows profile functions, in managed
+    /// code. Section and key names are matched case-insensitively.
+    /// </summary>
+    public static class SetIniFile
+    {
+        public static int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath)
+        {
+            string value = def;
+            if (File.Exists(filePath))
+            {
+                string current = null;
+                foreach (string raw in File.ReadAllLines(filePath))
+                {
+                    string line = raw.Trim();
+                    if (line.StartsWith("[") && line.EndsWith("]"))
+                    {
+                        current = line.Substring(1, line.Length - 2).Trim();
+                    }
+                    else if (current != null && string.Equals(current, section, StringComparison.OrdinalIgnoreCase) && line.Contains("=")
+                        && string.Equals(line.Substring(0, line.IndexOf('=')).Trim(), key, StringComparison.OrdinalIgnoreCase))
+                    {
+                        value = line.Substring(line.IndexOf('=') + 1).Trim();
+                        break;
+                    }
+                }
+            }
+            if (value.Length > size - 1) value = value.Substring(0, Math.Max(0, size - 1));
+            retVal.Clear();
+            retVal.Append(value);
+            return value.Length;
+        }
+
+        /// <summary>Updates or adds the key; creates the file, not its folder.</summary>
+        public static long WritePrivateProfileString(string section, string key, string val, string filePath)
+        {
+            List<string> lines = File.Exists(filePath) ? new List<string>(File.ReadAllLines(filePath)) : new List<string>();
+            int sectionAt = -1;
+            int insertAt = lines.Count;
+            for (int i = 0; i < lines.Count; i++)
+            {
+                string line = lines[i].Trim();
+                if (line.StartsWith("[") && line.EndsWith("]"))
+                {
+                    if (sectionAt >= 0) break;
+                    if (string.Equals(line.Substring(1, line.Length - 2).Trim(), section, StringComparison.OrdinalIgnoreCase))
+                    {
+                        sectionAt = i;
+                        insertAt = i + 1;
+                    }
+                }
+                else if (sectionAt >= 0)
+                {
+                    if (line.Length > 0) insertAt = i + 1;
+                    if (line.Contains("=") && string.Equals(line.Substring(0, line.IndexOf('=')).Trim(), key, StringComparison.OrdinalIgnoreCase))
+                    {
+                        lines[i] = key + "=" + val;
+                        File.WriteAllLines(filePath, lines.ToArray());
+                        return 1;
+                    }
+                }
+            }
+            if (sectionAt < 0)
+            {
+                lines.Add("[" + section + "]");
+                insertAt = lines.Count;
+            }
+            lines.Insert(insertAt, key + "=" + val);
+            File.WriteAllLines(filePath, lines.ToArray());
+            return 1;
+        }
+    }
+}

@@ -591,12 +591,12 @@ namespace CardPrint
                 {
                     StringBuilder ip_txt = new StringBuilder(1000);
                     string lfilename = string.Format("{0}Config.ini", System.AppDomain.CurrentDomain.BaseDirectory);
-                    SetIniFile.GetPrivateProfileString("Network", "IP", "", ip_txt, 1000, lfilename);
+                    SetIniFile.GetPrivateProfileString("ETH", "IP", "", ip_txt, 1000, lfilename);
                     StringBuilder language = new StringBuilder(1000);
-                    SetIniFile.GetPrivateProfileString("Network", "PORT", "", language, 1000, lfilename);
+                    SetIniFile.GetPrivateProfileString("ETH", "PORT", "", language, 1000, lfilename);
                     string ip = ip_txt.ToString();
                     string port = language.ToString();
-                    // If the Network IP or PORT key is missing or blank, the address dialog is
+                    // If the ETH IP or PORT key is missing or blank, the address dialog is
                     // used instead. Aborting it, or leaving any part empty, keeps the previous
                     // port and button state.
                     if (string.IsNullOrWhiteSpace(ip) || string.IsNullOrWhiteSpace(port))
@@ -1163,7 +1163,8 @@ namespace CardPrint
             this.cmbType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbType.FormattingEnabled = true;
             this.cmbType.Items.AddRange(new object[] {
-            resources.GetString("cmbType.Items")});
+            resources.GetString("cmbType.Items"),
+            resources.GetString("cmbType.Items1")});
             this.cmbType.Name = "cmbType";
             this.cmbType.SelectedIndexChanged += new System.EventHandler(this.cmbType_SelectedIndexChanged);
             // 

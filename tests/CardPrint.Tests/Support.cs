@@ -136,9 +136,14 @@ namespace CardPrint.Tests
 
     public static class Ui
     {
+        /// <summary>A field of owner's class or of a base class.</summary>
         public static T Get<T>(object owner, string field)
         {
-            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (info != null) return (T)info.GetValue(owner);
+            }
         }
 
         /// <summary>Calls a private method, such as an event handler, as the control's event would.</summary>
@@ -173,12 +178,32 @@ namespace CardPrint.Tests
             throw new TimeoutException("Nothing came within " + ms + " ms.");
         }
 
+        /// <summary>Pumps this thread's messages for ms.</summary>
+        public static void Pump(int ms)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         /// <summary>Writes Config.ini beside the program (the test's base folder), or deletes it for null.</summary>
         public static void WriteConfig(string text)
         {
             string path = AppDomain.CurrentDomain.BaseDirectory + "Config.ini";
             if (text == null) File.Delete(path);
             else File.WriteAllText(path, text);
+        }
+    }
+
+    /// <summary>The program's own texts, for the current UI culture.</summary>
+    public static class Texts
+    {
+        public static string My(string key)
+        {
+            return new System.Resources.ResourceManager("CardPrint.MyResource", typeof(FrmMain).Assembly).GetString(key);
         }
     }
 }

@@ -84,7 +84,7 @@ namespace CardPrint.MyControl
             StringBuilder sb = new StringBuilder();
             for (int i = offset; i < length; i++)
             {
-                sb.AppendFormat("0x{0:X2}", source[i]);
+                sb.AppendFormat("0x{0:X2} ", source[i]);
             }
             return sb.ToString();
         }

@@ -621,6 +621,11 @@ namespace CardPrint
                         btnConfirm.Enabled = true;
                     }
                 }
+                // The panel on show keeps the port it was handed, so it gets the new one too.
+                this._SettingUserControl.SetIOPORT(m_IOPort, isFactory);
+                this._StorageUserControl.SetIOPORT(m_IOPort);
+                this._FirmwareTypeForBin.SetIOPORT(m_IOPort);
+                this._TestUserControl.SetIOPORT(m_IOPort);
             }
             catch (IOException ex)
             {

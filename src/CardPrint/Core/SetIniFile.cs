@@ -20,12 +20,12 @@ namespace CardPrint.Core
                 foreach (string raw in File.ReadAllLines(filePath))
                 {
                     string line = raw.Trim();
-                    if (line.StartsWith("[") && line.EndsWith("]"))
+                    string header = SectionOf(line);
+                    if (header != null)
                     {
-                        current = line.Substring(1, line.Length - 2).Trim();
+                        current = header;
                     }
-                    else if (current != null && string.Equals(current, section, StringComparison.OrdinalIgnoreCase) && line.Contains("=")
-                        && string.Equals(line.Substring(0, line.IndexOf('=')).Trim(), key, StringComparison.OrdinalIgnoreCase))
+                    else if (Same(current, section) && Same(KeyOf(line), key))
                     {
                         value = line.Substring(line.IndexOf('=') + 1).Trim();
                         break;
@@ -47,10 +47,11 @@ namespace CardPrint.Core
             for (int i = 0; i < lines.Count; i++)
             {
                 string line = lines[i].Trim();
-                if (line.StartsWith("[") && line.EndsWith("]"))
+                string header = SectionOf(line);
+                if (header != null)
                 {
                     if (sectionAt >= 0) break;
-                    if (string.Equals(line.Substring(1, line.Length - 2).Trim(), section, StringComparison.OrdinalIgnoreCase))
+                    if (Same(header, section))
                     {
                         sectionAt = i;
                         insertAt = i + 1;
@@ -59,7 +60,7 @@ namespace CardPrint.Core
                 else if (sectionAt >= 0)
                 {
                     if (line.Length > 0) insertAt = i + 1;
-                    if (line.Contains("=") && string.Equals(line.Substring(0, line.IndexOf('=')).Trim(), key, StringComparison.OrdinalIgnoreCase))
+                    if (Same(KeyOf(line), key))
                     {
                         lines[i] = key + "=" + val;
                         File.WriteAllLines(filePath, lines.ToArray());
@@ -75,6 +76,24 @@ namespace CardPrint.Core
             lines.Insert(insertAt, key + "=" + val);
             File.WriteAllLines(filePath, lines.ToArray());
             return 1;
+        }
+
+        /// <summary>The name of a "[name]" line, else null.</summary>
+        private static string SectionOf(string line)
+        {
+            return line.StartsWith("[") && line.EndsWith("]") ? line.Substring(1, line.Length - 2).Trim() : null;
+        }
+
+        /// <summary>The key of a "key=value" line, else null.</summary>
+        private static string KeyOf(string line)
+        {
+            int equals = line.IndexOf('=');
+            return equals < 0 ? null : line.Substring(0, equals).Trim();
+        }
+
+        private static bool Same(string name, string wanted)
+        {
+            return name != null && string.Equals(name, wanted, StringComparison.OrdinalIgnoreCase);
         }
     }
 }

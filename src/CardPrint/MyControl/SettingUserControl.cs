@@ -21,8 +21,6 @@ namespace CardPrint.MyControl
             set { this._IOPort = value; }
         }
 
-        public bool IsFactory { get; private set; }
-
         private BasePrinter m_BasePrinter = new BasePrinter();
 
         private byte cmdSetDeviceInfo = 0x1F;   // PRT_SET_DEVICE_INFO
@@ -82,7 +80,6 @@ namespace CardPrint.MyControl
         {
             this.m_IOPort = vIOPort;
             m_BasePrinter.currentPort = this.m_IOPort;
-            this.IsFactory = factory;
         }
 
         /// <summary>
@@ -200,12 +197,8 @@ namespace CardPrint.MyControl
             return mac;
         }
 
-        private static byte[] Int16Bytes(short value)
-        {
-            return new byte[] { (byte)(value & 0xff), (byte)((value >> 8) & 0xff) };
-        }
-
-        private static byte[] UInt16Bytes(ushort value)
+        /// <summary>The low 16 bits of value, little-endian: a short or a ushort goes out the same way.</summary>
+        private static byte[] Int16Bytes(int value)
         {
             return new byte[] { (byte)(value & 0xff), (byte)((value >> 8) & 0xff) };
         }
@@ -260,9 +253,9 @@ namespace CardPrint.MyControl
                 ushort pressure = CheckUInt16(this.txtPressure);
                 ushort tph = CheckUInt16(this.txtTPH);
 
-                if (!SaveItem(itemLines, UInt16Bytes(lines), MyResource.LinesChange, MyResource.SavingSettingError)) return;
-                if (!SaveItem(itemPressure, UInt16Bytes(pressure), MyResource.PressureChange, MyResource.SavingSettingError)) return;
-                SaveItem(itemTPH, UInt16Bytes(tph), MyResource.TPHChange, MyResource.SavingSettingError);
+                if (!SaveItem(itemLines, Int16Bytes(lines), MyResource.LinesChange, MyResource.SavingSettingError)) return;
+                if (!SaveItem(itemPressure, Int16Bytes(pressure), MyResource.PressureChange, MyResource.SavingSettingError)) return;
+                SaveItem(itemTPH, Int16Bytes(tph), MyResource.TPHChange, MyResource.SavingSettingError);
             }
             catch (Exception ex)
             {

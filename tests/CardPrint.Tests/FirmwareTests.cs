@@ -28,7 +28,6 @@ namespace CardPrint.Tests
                 Button download = Ui.Get<Button>(panel, "btnDownload");
                 Ui.WaitFor(() => download.Enabled ? "" : null, 20000);
                 Assert.Equal(expected, Ui.Get<Label>(panel, "lblStatus").Text);
-                main.m_IOPort.ClosePort(); // the stand-in serves one TCP client at a time
                 return text;
             }
         }

@@ -34,7 +34,7 @@ namespace CardPrint.Tests
                 FillNetwork(panel, "192.168.1.20", "0A:1B:2C:3D:4E:5F");
                 Ui.Click(panel, "btnSaveNet_Click");
 
-                dialogs.WaitFor(MyResourceText("SavingSettingOK"));
+                dialogs.WaitFor(Texts.My("SavingSettingOK"));
                 Assert.Equal("setting 6 DHCP = 1", stub.WaitForLine("setting 6"));
                 Assert.Equal("setting 7 IP = 192.168.1.20", stub.WaitForLine("setting 7"));
                 Assert.Equal("setting 8 subnet mask = 255.255.0.0", stub.WaitForLine("setting 8"));
@@ -53,17 +53,17 @@ namespace CardPrint.Tests
                 SettingUserControl panel = Panel(main);
                 FillNetwork(panel, "192.168.1.300", "0A:1B:2C:3D:4E:5F");
                 Ui.Click(panel, "btnSaveNet_Click");
-                dialogs.WaitFor(MyResourceText("IPError"));
+                dialogs.WaitFor(Texts.My("IPError"));
 
                 FillNetwork(panel, "192.168.1.20", "0A:1B:2C:3D:4E");
                 Ui.Click(panel, "btnSaveNet_Click");
-                dialogs.WaitFor(MyResourceText("MacError"));
+                dialogs.WaitFor(Texts.My("MacError"));
 
                 Ui.Get<TextBox>(panel, "txtLines").Text = "12a";
                 Ui.Get<TextBox>(panel, "txtPressure").Text = "50";
                 Ui.Get<TextBox>(panel, "txtTPH").Text = "300";
                 Ui.Click(panel, "btnSaveTPH_Click");
-                dialogs.WaitFor(MyResourceText("SettingError"));
+                dialogs.WaitFor(Texts.My("SettingError"));
 
                 Assert.Equal(3, dialogs.Texts.Length);
                 Assert.DoesNotContain(stub.Lines, l => l.StartsWith("setting") || l.StartsWith("refused"));
@@ -81,19 +81,12 @@ namespace CardPrint.Tests
                 FillNetwork(panel, "192.168.1.20", "0A:1B:2C:3D:4E:5F");
                 Ui.Click(panel, "btnSaveNet_Click");
 
-                dialogs.WaitFor(MyResourceText("writeIpError"));
+                dialogs.WaitFor(Texts.My("writeIpError"));
                 stub.WaitForLine("refused setting 7");
                 Assert.Contains("setting 6 DHCP = 1", stub.Lines);
                 Assert.DoesNotContain(stub.Lines, l => l.StartsWith("setting 8") || l.StartsWith("setting 9") || l.StartsWith("setting 10"));
-                Assert.DoesNotContain(MyResourceText("SavingSettingOK"), dialogs.Texts);
+                Assert.DoesNotContain(Texts.My("SavingSettingOK"), dialogs.Texts);
             }
-        }
-
-        /// <summary>A text of the program's MyResource (internal) for the current culture.</summary>
-        private static string MyResourceText(string key)
-        {
-            Type type = typeof(FrmMain).Assembly.GetType("CardPrint.MyResource");
-            return (string)type.GetProperty(key, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
         }
     }
 }

@@ -274,9 +274,10 @@ namespace CardPrint
                     ToolStripMenuItem tmp = (ToolStripMenuItem)item;
                     if (tmp.DropDownItems.Count > 0)
                     {
-                        foreach (ToolStripMenuItem t in tmp.DropDownItems)
+                        foreach (ToolStripItem t in tmp.DropDownItems)
                         {
-                            Loading(t, resources);
+                            if (t is ToolStripMenuItem) Loading((ToolStripMenuItem)t, resources);
+                            else Loading(t, resources);
                         }
                     }
                 }

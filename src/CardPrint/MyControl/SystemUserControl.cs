@@ -267,11 +267,12 @@ namespace CardPrint.MyControl
                     ToolStripMenuItem menu = (ToolStripMenuItem)item;
                     if (menu.DropDownItems.Count > 0)
                     {
-                        // Same cast rule as for the top level: a separator or other item type in a
-                        // drop-down throws and stops the walk for this menu.
-                        foreach (ToolStripMenuItem item2 in menu.DropDownItems)
+                        // A separator or other item type in a drop-down gets its resources without
+                        // a walk of its own.
+                        foreach (ToolStripItem item2 in menu.DropDownItems)
                         {
-                            Loading(item2, resources);
+                            if (item2 is ToolStripMenuItem) Loading((ToolStripMenuItem)item2, resources);
+                            else Loading(item2, resources);
                         }
                     }
                 }

@@ -521,12 +521,18 @@ namespace CardPrint
                 int iIndex = cmbType.SelectedIndex;
                 FrmSetETH frm = new FrmSetETH(this.IP, this._PORT);
                 if (System.Windows.Forms.DialogResult.Abort == frm.ShowDialog(this)) return;
-                // The stored address and port are only updated when all four parts and the port
-                // are non-empty. This handler does not rebuild m_IOPort.
+                // The stored address and port, and the port the printer and panels use, are only
+                // updated when all four parts and the port are non-empty.
                 if (!string.IsNullOrEmpty(frm.Ip1) && !string.IsNullOrEmpty(frm.Ip2) && !string.IsNullOrEmpty(frm.Ip3) && !string.IsNullOrEmpty(frm.Ip4) && !string.IsNullOrEmpty(frm.m_Port))
                 {
                     this.IP = string.Format("{0}.{1}.{2}.{3}", frm.Ip1, frm.Ip2, frm.Ip3, frm.Ip4);
                     this._PORT = frm.m_Port;
+                    m_IOPort = new IOPort(string.Format("{0},{1}", this.IP, this._PORT));
+                    m_BasePrinter.currentPort = m_IOPort;
+                    this._SettingUserControl.SetIOPORT(m_IOPort, isFactory);
+                    this._StorageUserControl.SetIOPORT(m_IOPort);
+                    this._FirmwareTypeForBin.SetIOPORT(m_IOPort);
+                    this._TestUserControl.SetIOPORT(m_IOPort);
                 }
             }
             catch (Exception ex)

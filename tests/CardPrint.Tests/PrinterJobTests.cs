@@ -48,7 +48,7 @@ namespace CardPrint.Tests
         }
 
         [Fact]
-        public void EthernetAskssForTheAddressOnceSavesItAndUsesItNextTime()
+        public void EthernetAskssForTheAddressOnceSavesItUsesItNextTimeAndConfirmChangesIt()
         {
             using (Stub stub = new Stub())
             {
@@ -84,6 +84,16 @@ namespace CardPrint.Tests
                         Assert.Equal(Texts.My("PRINTER_READY"), Text(main, "txtPrintState"));
                     }
                     Assert.False(askedAgain);
+                    // Confirm with a new address moves the jobs to it.
+                    Ui.WriteConfig("[ETH]\nIP=127.0.0.1\nPORT=1\n");
+                    using (Dialogs dialogs = new Dialogs(fill))
+                    using (FrmMain main = Open())
+                    {
+                        Ui.Get<ComboBox>(main, "cmbType").SelectedIndex = 1;
+                        Ui.Click(main, "btnConfirm_Click");
+                        Ui.Click(main, "btnReadState_Click");
+                        Assert.Equal(Texts.My("PRINTER_READY"), Text(main, "txtPrintState"));
+                    }
                 }
                 finally
                 {

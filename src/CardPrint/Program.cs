@@ -2,6 +2,7 @@ using CardPrint.Core;
 using System;
 using System.Diagnostics;
 using System.Security.Principal;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace CardPrint
@@ -35,7 +36,9 @@ namespace CardPrint
 					processStartInfo.UseShellExecute = true;
 					processStartInfo.WorkingDirectory = Environment.CurrentDirectory;
 					processStartInfo.FileName = Application.ExecutablePath;
-					processStartInfo.Arguments = str;
+					// Quoted as one argument, with the backslashes before a quote or at the end
+					// doubled, so a path with spaces reaches the elevated copy whole.
+					processStartInfo.Arguments = "\"" + Regex.Replace(Regex.Replace(str, @"(\\*)""", @"$1$1\"""), @"(\\+)$", "$1$1") + "\"";
 					// "runas" asks for elevation and works only with UseShellExecute set to true.
 					processStartInfo.Verb = "runas";
 					try

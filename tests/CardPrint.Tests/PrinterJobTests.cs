@@ -150,10 +150,11 @@ namespace CardPrint.Tests
                 // Each layer is 255 less one channel, over 655,360 pixels: Y from blue, M from green, C from red.
                 Assert.Equal("picture 640x1024 Y=147456000 M=154009600 C=160563200", stub.WaitForLine("picture"));
                 Assert.Single(Array.FindAll(stub.Lines, l => l.StartsWith("picture") || l.StartsWith("refused")));
-                // The panel's progress thread runs on for about 27 s; it ends with the bar at 90.
+                // Once the upload ends, the bar is hidden and its thread stops at 100.
                 ProgressBar bar = Ui.Get<ProgressBar>(storage, "pgbUpload");
-                Ui.WaitFor(() => bar.Value == 90 ? "" : null, 60000);
-                Ui.Pump(200);
+                Ui.WaitFor(() => bar.Visible ? null : "", 20000);
+                Ui.Pump(500);
+                Assert.Equal(100, bar.Value);
             }
         }
 

@@ -178,6 +178,7 @@ namespace CardPrint.MyControl
             exitFrameCallback = new DispatcherOperationCallback(ExitFrame);
         }
         private static DispatcherOperationCallback exitFrameCallback;
+        private Thread uploadThread;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static Object ExitFrame(Object state)
@@ -204,13 +205,14 @@ namespace CardPrint.MyControl
         private void thpgb()
         {
             // The bar moves from 0 to 90 over about 900 × 30 ms, which is roughly 27 seconds, and
-            // never reaches 100 on its own. Only a successful reply sets it to 100.
-            for (int i = 0; i <= 900; i = i + 1)
+            // never reaches 100 on its own. Only a successful reply sets it to 100. It stops when
+            // the upload thread ends or the control is disposed, and never moves back.
+            for (int i = 0; i <= 900 && uploadThread.IsAlive && !IsDisposed; i = i + 1)
             {
                 ControlInvoker.Invoke(this, () =>
                 {
                     // Integer division moves the bar up one step every 10 loops.
-                    pgbUpload.Value = i / 10;
+                    pgbUpload.Value = Math.Max(pgbUpload.Value, i / 10);
                 });
                 Thread.Sleep(30);
             }
@@ -356,6 +358,7 @@ namespace CardPrint.MyControl
                 uint dh = (uint)Image.Size.Height;
                 if (dw != 640 || dh != 1024)
                 {
+                    Image.Dispose();
                     string a = LanguageHandle.GetLanguageText(this.GetType(), "photo640X1024");
                     throw new Exception(a);
                 }
@@ -393,6 +396,8 @@ namespace CardPrint.MyControl
                         index++;
                     }
                 }
+                // The pixels are all read, so the file and the bitmap's memory are let go here.
+                Image.Dispose();
                 byte[] type = new byte[] { (byte)'C', (byte)'M', (byte)'Y' };
 
                 byte[] end = new byte[] { (byte)'E' };
@@ -605,9 +610,10 @@ namespace CardPrint.MyControl
                     return;
                 }
                 // The upload and the progress bar each run on their own thread, so the UI stays
-                // responsive. The two threads are not linked, so the bar keeps running after the
-                // upload finishes.
-                Thread uploadThread = new Thread(new ThreadStart(UploadPic));
+                // responsive. The bar starts again from 0 and its thread stops when the upload
+                // thread ends.
+                pgbUpload.Value = 0;
+                uploadThread = new Thread(new ThreadStart(UploadPic));
                 uploadThread.Start();
                 Thread progress = new Thread(new ThreadStart(thpgb));
                 progress.Start();

@@ -191,8 +191,8 @@ namespace CardPrint.MyControl
 
         /// <summary>
         /// Sends once right away and only then arms the timer, so the first frame does not wait a
-        /// full interval. If the interval text is not a number, the message box is shown and Start
-        /// is skipped.
+        /// full interval. If the interval text is not a number, the message box is shown and the
+        /// timer is left off.
         /// </summary>
         private void timeSend()
         {
@@ -202,9 +202,9 @@ namespace CardPrint.MyControl
                 //先直接发一次，然后再设置timControl以免延时不准。
                 PrintTestInfoIvl();
 
-                TimControl.Enabled = true;
                 nInterval = Convert.ToInt32(txtTimeSet.Text.Trim());
                 TimControl.Interval = nInterval;
+                TimControl.Enabled = true;
             }
             catch (System.Exception ex)
             {
@@ -436,8 +436,8 @@ namespace CardPrint.MyControl
         }
 
         /// <summary>
-        /// Same read loop as ReadData. Here any exception is swallowed with no message, and the
-        /// port is still restored in finally.
+        /// Same read loop as ReadData. Any exception is shown in a message box, and the port is
+        /// still restored in finally.
         /// </summary>
         private void btnRead_Click(object sender, System.EventArgs e)
         {
@@ -484,8 +484,9 @@ namespace CardPrint.MyControl
                 string sMessageBoxText = LanguageHandle.GetLanguageText(GetType(), "sMessageBoxTextReadSuccess");
                 MessageBox.Show(string.Format("{0} {1} Bytes",sMessageBoxText,totalRead));
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             finally
             {
@@ -540,21 +541,26 @@ namespace CardPrint.MyControl
                         // The file is read in 409600-byte chunks. A chunk shorter than the buffer,
                         // or an empty one, ends the loop. Each chunk is shown either as decoded
                         // text or as "0x41" style hex without separators, and is also kept in
-                        // SendString.
+                        // SendString. One decoder keeps a character split between two chunks whole.
                         byte[] SendTemp = new byte[409600];
+                        System.Text.Decoder decoder = System.Text.Encoding.GetEncoding(CastUtility.GetLanguageString()).GetDecoder();
                         txtSend.Text = "";
+                        txtSend.Enabled = true;
+                        intReadFileTimes = 0;
+                        isOutMemory = false;
                         br.BaseStream.Position = 0;                       
                         SendString = new ArrayList();
                         while (true)
                         {
                             int length = br.BaseStream.Read(SendTemp, 0, SendTemp.Length);
-                            sText = System.Text.Encoding.GetEncoding(CastUtility.GetLanguageString()).GetString(SendTemp, 0, length);
+                            char[] chars = new char[decoder.GetCharCount(SendTemp, 0, length, length < SendTemp.Length)];
+                            decoder.GetChars(SendTemp, 0, length, chars, 0, length < SendTemp.Length);
+                            sText = new string(chars);
                             string outStr = rabText.Checked ? sText : ToHexString(SendTemp, 0, length);
                             txtSend.AppendText(outStr);
                             intReadFileTimes++;
-                            // After 22 chunks (22 × 409600 = 9,011,200 bytes), txtSend is disabled
-                            // and a warning is shown once loading finishes. intReadFileTimes is
-                            // never reset in this class, so the count carries over between loads.
+                            // After 22 chunks (22 × 409600 = 9,011,200 bytes) of one file, txtSend is
+                            // disabled and a warning is shown once loading finishes.
                             if (intReadFileTimes == 22)
                             {
                                 txtSend.Enabled = false;
@@ -641,14 +647,16 @@ namespace CardPrint.MyControl
         }
 
         /// <summary>
-        /// Empty or smaller values are forced to 100, so the timer interval is never below 100 ms.
+        /// Empty, smaller or too large values are forced to 100, so the timer interval is never below
+        /// 100 ms.
         /// </summary>
         private void txtTimeSet_Leave(object sender, EventArgs e)
         {
             if (txtTimeSet.Text.Trim() == "")
                 txtTimeSet.Text = "100";
 
-            if (int.Parse(txtTimeSet.Text.Trim()) < 100)
+            int nInterval;
+            if (!int.TryParse(txtTimeSet.Text.Trim(), out nInterval) || nInterval < 100)
                 txtTimeSet.Text = "100";
         }
 

@@ -115,9 +115,10 @@ namespace App.AssemblyLoading
                                             // exists.
                                             extractedFiles[filePath] = null;
                                             if (!Directory.Exists(Path.GetDirectoryName(filePath))) Directory.CreateDirectory(Path.GetDirectoryName(filePath));
-                                            FileStream fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write);
-                                            fileStream.Write(array, 0, array.Length);
-                                            fileStream.Close();
+                                            using (FileStream fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+                                            {
+                                                fileStream.Write(array, 0, array.Length);
+                                            }
                                         }
                                         catch
                                         {

@@ -828,10 +828,9 @@ namespace CardPrint
             // shorter than 10 bytes, both boxes keep the empty text set by the caller.
             if (contentLen >= 10)
             {
-                // Each byte is formatted as hex with no zero padding, high byte first. For
-                // example, bytes 9=0x01 and 8=0x0A give "1A", and 0x10 with 0x0A gives "10A", so
-                // different byte pairs can produce the same text.
-                this.tbxFpgaVer.Text = SoftVer[9].ToString("X") + SoftVer[8].ToString("X") + "." + SoftVer[11].ToString("X") + SoftVer[10].ToString("X");
+                // Each byte is formatted as two hex digits, high byte first. For example, bytes
+                // 9=0x01 and 8=0x0A give "010A", and 0x10 with 0x0A gives "100A".
+                this.tbxFpgaVer.Text = SoftVer[9].ToString("X2") + SoftVer[8].ToString("X2") + "." + SoftVer[11].ToString("X2") + SoftVer[10].ToString("X2");
                 // All three bytes at 0xFF mean there is no overturn version, and the box is
                 // cleared rather than showing "255.255.255".
                 if (SoftVer[12] == 0xFF && SoftVer[13] == 0xFF && SoftVer[14] == 0xFF)

@@ -17,7 +17,7 @@ internal sealed class Printer
     public int RefusePacket = -1, RefuseItem = -1;
     public byte StateCode = 1;
     public short Temperature = 30, Resistance = 300;
-    public byte[] SoftwareVersion = { 5, 6, 7, 2, 1, 4, 3, 0xFF, 0xFF, 0xFF, 0, 0, 0, 0, 0, 0 }; // 7.6.5, FPGA 12.34, no overturn
+    public byte[] SoftwareVersion = { 5, 6, 7, 2, 1, 4, 3, 0xFF, 0xFF, 0xFF, 0, 0, 0, 0, 0, 0 }; // 7.6.5, FPGA 0102.0304, no overturn
     public byte[] FirmwareVersion = { 5, 6, 7 };           // shown 7.6.5
     public byte[] ICCardVersion = { 0x4F, 0x4B, 1, 2, 3 }; // "OK", shown 1.2.3
     public string Name = "Card Printer";

@@ -39,7 +39,7 @@ namespace CardPrint.Tests
                 Ui.Click(main, "btnReadState_Click");
                 Assert.Equal(Texts.My("PRINTER_PRINTING"), Text(main, "txtPrintState"));
                 Ui.Click(main, "btnReadMsg_Click");
-                Assert.Equal(new[] { "30℃", "300Ω", "7.6.5", "7.6.5", "12.34", "", "1.2.3" }, new[] {
+                Assert.Equal(new[] { "30℃", "300Ω", "7.6.5", "7.6.5", "0102.0304", "", "1.2.3" }, new[] {
                     Text(main, "txtTPHTemper"), Text(main, "txtTPHResist"), Text(main, "txtSoftVer"), Text(main, "txtHardVer"),
                     Text(main, "tbxFpgaVer"), Text(main, "tbxOverturnVer"), Text(main, "tbxICCardVer") });
                 Assert.Equal(new string[0], dialogs.Texts);

@@ -529,10 +529,7 @@ namespace CardPrint
                     this._PORT = frm.m_Port;
                     m_IOPort = new IOPort(string.Format("{0},{1}", this.IP, this._PORT));
                     m_BasePrinter.currentPort = m_IOPort;
-                    this._SettingUserControl.SetIOPORT(m_IOPort, isFactory);
-                    this._StorageUserControl.SetIOPORT(m_IOPort);
-                    this._FirmwareTypeForBin.SetIOPORT(m_IOPort);
-                    this._TestUserControl.SetIOPORT(m_IOPort);
+                    SetPanelsIOPORT();
                 }
             }
             catch (Exception ex)
@@ -628,11 +625,7 @@ namespace CardPrint
                         btnConfirm.Enabled = true;
                     }
                 }
-                // The panel on show keeps the port it was handed, so it gets the new one too.
-                this._SettingUserControl.SetIOPORT(m_IOPort, isFactory);
-                this._StorageUserControl.SetIOPORT(m_IOPort);
-                this._FirmwareTypeForBin.SetIOPORT(m_IOPort);
-                this._TestUserControl.SetIOPORT(m_IOPort);
+                SetPanelsIOPORT();
             }
             catch (IOException ex)
             {
@@ -642,6 +635,17 @@ namespace CardPrint
             {
                 MessageBox.Show(ex.Message);
             }
+        }
+
+        /// <summary>
+        /// The panel on show keeps the port it was handed, so every panel gets the new one.
+        /// </summary>
+        private void SetPanelsIOPORT()
+        {
+            this._SettingUserControl.SetIOPORT(m_IOPort, isFactory);
+            this._StorageUserControl.SetIOPORT(m_IOPort);
+            this._FirmwareTypeForBin.SetIOPORT(m_IOPort);
+            this._TestUserControl.SetIOPORT(m_IOPort);
         }
 
         /// <summary>

@@ -543,7 +543,9 @@ namespace CardPrint.MyControl
                         // text or as "0x41" style hex without separators, and is also kept in
                         // SendString. One decoder keeps a character split between two chunks whole.
                         byte[] SendTemp = new byte[409600];
-                        System.Text.Decoder decoder = System.Text.Encoding.GetEncoding(CastUtility.GetLanguageString()).GetDecoder();
+                        System.Text.Encoding encoding = System.Text.Encoding.GetEncoding(CastUtility.GetLanguageString());
+                        System.Text.Decoder decoder = encoding.GetDecoder();
+                        char[] chars = new char[encoding.GetMaxCharCount(SendTemp.Length)];
                         txtSend.Text = "";
                         txtSend.Enabled = true;
                         intReadFileTimes = 0;
@@ -553,9 +555,8 @@ namespace CardPrint.MyControl
                         while (true)
                         {
                             int length = br.BaseStream.Read(SendTemp, 0, SendTemp.Length);
-                            char[] chars = new char[decoder.GetCharCount(SendTemp, 0, length, length < SendTemp.Length)];
-                            decoder.GetChars(SendTemp, 0, length, chars, 0, length < SendTemp.Length);
-                            sText = new string(chars);
+                            int charCount = decoder.GetChars(SendTemp, 0, length, chars, 0, length < SendTemp.Length);
+                            sText = new string(chars, 0, charCount);
                             string outStr = rabText.Checked ? sText : ToHexString(SendTemp, 0, length);
                             txtSend.AppendText(outStr);
                             intReadFileTimes++;

@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Threading;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using CardPrint.Core;
 
@@ -18,22 +17,7 @@ namespace CardPrint.MyControl
     public partial class StorageUserControl : UserControl
     {
         private byte[] reqGet = new byte[] { 0x12, 0x47 };
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private IOPort _IOPort;
-
-        public IOPort m_IOPort
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get
-            {
-                return this._IOPort;
-            }
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            set
-            {
-                this._IOPort = value;
-            }
-        }
+        public IOPort m_IOPort { get; set; }
 
 
         private BasePrinter m_BasePrinter = new BasePrinter();
@@ -133,7 +117,6 @@ namespace CardPrint.MyControl
             public byte[] cmy_m_buf;
             public byte[] cmy_y_buf;
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public TransOutBuf(Int32 rgb_len, Int32 cmy_c_len, Int32 cmy_m_len, Int32 cmy_y_len)
             {
                 this.rgb_buf = new byte[rgb_len];
@@ -142,12 +125,10 @@ namespace CardPrint.MyControl
                 this.cmy_y_buf = new byte[cmy_y_len];
             }
         };
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public StorageUserControl()
         {
             InitializeComponent();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetIOPORT(IOPort vIOPort)
         {
             this.m_IOPort = vIOPort;
@@ -156,7 +137,6 @@ namespace CardPrint.MyControl
             m_BasePrinter.currentPort = this.m_IOPort;
         }
        
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void LoadLang()
         {
             try
@@ -171,7 +151,6 @@ namespace CardPrint.MyControl
                 MessageBox.Show(err.Message);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static StorageUserControl()
         {
             // The callback is built once and shared by every DoEvents call.
@@ -180,14 +159,12 @@ namespace CardPrint.MyControl
         private static DispatcherOperationCallback exitFrameCallback;
         private Thread uploadThread;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static Object ExitFrame(Object state)
         {
             var frame = state as DispatcherFrame;
             frame.Continue = false;
             return null;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DoEvents()
         {
             // This pushes a nested dispatcher frame that exits once all work queued above
@@ -201,7 +178,6 @@ namespace CardPrint.MyControl
             if (op.Status != DispatcherOperationStatus.Completed)
                 op.Abort();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void thpgb()
         {
             // The bar moves from 0 to 90 over about 900 × 30 ms, which is roughly 27 seconds, and
@@ -217,7 +193,6 @@ namespace CardPrint.MyControl
                 Thread.Sleep(30);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Bitmap AdjImageDPI(System.Drawing.Image imgToResize, float dpi)
         {
             int sourceWidth = imgToResize.Width;
@@ -230,8 +205,8 @@ namespace CardPrint.MyControl
 
             // The scale is the target dpi divided by the source dpi on each axis. At 300 dpi, a 96
             // dpi image 960 pixels wide becomes 3000 pixels wide.
-            nPercentW = ((float)dpi / (float)imgToResize.HorizontalResolution);
-            nPercentH = ((float)dpi / (float)imgToResize.VerticalResolution);
+            nPercentW = (dpi / (float)imgToResize.HorizontalResolution);
+            nPercentH = (dpi / (float)imgToResize.VerticalResolution);
 
             int destWidth = (int)(sourceWidth * nPercentW);
             int destHeight = (int)(sourceHeight * nPercentH);
@@ -245,9 +220,8 @@ namespace CardPrint.MyControl
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
             g.Dispose();
 
-            return (Bitmap)b;
+            return b;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Bitmap CutImage(System.Drawing.Image b, int StartX, int StartY, int iWidth, int iHeight)
         {
             if (b == null)
@@ -286,7 +260,6 @@ namespace CardPrint.MyControl
                 return null;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Bitmap resizeImage(System.Drawing.Image imgToResize, Size size)
         {
             int sourceWidth = imgToResize.Width;
@@ -311,7 +284,7 @@ namespace CardPrint.MyControl
 
 
             Bitmap b = new System.Drawing.Bitmap(destWidth, destHeight, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage((System.Drawing.Image)b);
+            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
             g.Dispose();
@@ -339,13 +312,11 @@ namespace CardPrint.MyControl
                 tempy = 0;
             }
 
-            Bitmap tempImge = CutImage(b, tempx, tempy, destWidth, destHeight);
-            return tempImge;
+            return CutImage(b, tempx, tempy, destWidth, destHeight);
         }
         /// <summary>
         /// 文件上传
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UploadPic()
         {
             try
@@ -359,8 +330,7 @@ namespace CardPrint.MyControl
                 if (dw != 640 || dh != 1024)
                 {
                     Image.Dispose();
-                    string a = LanguageHandle.GetLanguageText(this.GetType(), "photo640X1024");
-                    throw new Exception(a);
+                    throw new Exception(LanguageHandle.GetLanguageText(this.GetType(), "photo640X1024"));
                 }
                 ControlInvoker.Invoke(this, () =>
                 {
@@ -564,7 +534,6 @@ namespace CardPrint.MyControl
                 });
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private byte[] GetPrintBytes(out int len)
         {
             byte[] recvHead = new byte[12];
@@ -572,7 +541,6 @@ namespace CardPrint.MyControl
             len = this.m_BasePrinter.ReadExist(ref recvHead, 0, 2);
             return recvHead;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ChoosePicture_Click(object sender, EventArgs e)
         {
             try
@@ -593,7 +561,6 @@ namespace CardPrint.MyControl
                 MessageBox.Show(err.Message);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnUpload_Click(object sender, EventArgs e)
         {
             this.btnUpload.Enabled = false;
@@ -626,7 +593,6 @@ namespace CardPrint.MyControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void StorageUserControl_Load(object sender, EventArgs e)
         {
             lblStatus.Visible = false;

@@ -18,16 +18,11 @@ namespace CardPrint.MyControl
         private bool isOutMemory = false;
 
         private ArrayList SendString = new ArrayList();
-        private IOPort bz;
 
         private BasePrinter m_BasePrinter;
 
         private bool m_IsSend = false;
-        public IOPort m_IOPort
-        {
-            set { bz = value; }
-            get { return bz; }
-        } 
+        public IOPort m_IOPort { get; set; }
 
         /// 
         /// 必需的设计器变量。

@@ -20,7 +20,7 @@ namespace CardPrint
         private CardPrint.MyControl.FirmwareTypeForBin _FirmwareTypeForBin = new MyControl.FirmwareTypeForBin();
         private CardPrint.MyControl.TestUserControl _TestUserControl = new MyControl.TestUserControl();
         private CardPrint.MyControl.SystemUserControl _SystemUserControl = new MyControl.SystemUserControl();
-        List<UserControl> list000;
+        List<UserControl> panels;
        
 
 
@@ -242,15 +242,15 @@ namespace CardPrint
                 // The panel list is rebuilt on every click, always in the same order as
                 // ApplyResource uses. The system panel receives this form and the list so it can
                 // act on all panels.
-                list000 = new List<UserControl>();
-                list000.Add(_SettingUserControl);
-                list000.Add(_StorageUserControl);
-                list000.Add(_FirmwareTypeForBin);
-                list000.Add(_TestUserControl);
-                list000.Add(_SystemUserControl);
+                panels = new List<UserControl>();
+                panels.Add(_SettingUserControl);
+                panels.Add(_StorageUserControl);
+                panels.Add(_FirmwareTypeForBin);
+                panels.Add(_TestUserControl);
+                panels.Add(_SystemUserControl);
 
                 _SystemUserControl.mainform = this;
-                _SystemUserControl.list = list000;
+                _SystemUserControl.list = panels;
 
             }
             catch (Exception ex)
@@ -271,10 +271,9 @@ namespace CardPrint
                 if (item != null)
                 {
                     resources.ApplyResources(item, item.Name);
-                    ToolStripMenuItem tmp = (ToolStripMenuItem)item;
-                    if (tmp.DropDownItems.Count > 0)
+                    if (item.DropDownItems.Count > 0)
                     {
-                        foreach (ToolStripItem t in tmp.DropDownItems)
+                        foreach (ToolStripItem t in item.DropDownItems)
                         {
                             if (t is ToolStripMenuItem) Loading((ToolStripMenuItem)t, resources);
                             else Loading(t, resources);
@@ -447,20 +446,17 @@ namespace CardPrint
                 this._SettingUserControl.SetIOPORT(m_IOPort, isFactory);
                 this.panelModel.Controls.Add(this._SettingUserControl);
 
-                StringBuilder network = new StringBuilder(500);
-                StringBuilder language = new StringBuilder(500);
-                // "bak" is the default returned when a key is missing. The Language key is read
-                // into network and the ADD key into language, and the checks below rely on exactly
-                // this pairing.
-                SetIniFile.GetPrivateProfileString("Setting", "Language", "bak", network, 500, lfilename);
-                SetIniFile.GetPrivateProfileString("Setting", "ADD", "bak", language, 500, lfilename);
+                StringBuilder languageValue = new StringBuilder(500);
+                StringBuilder addValue = new StringBuilder(500);
+                // "bak" is the default returned when a key is missing.
+                SetIniFile.GetPrivateProfileString("Setting", "Language", "bak", languageValue, 500, lfilename);
+                SetIniFile.GetPrivateProfileString("Setting", "ADD", "bak", addValue, 500, lfilename);
 
                 // With no Language key, the system culture is kept if it is one of the four
                 // supported; any other culture falls back to en-CN.
-                if (network.ToString() == "bak")
+                if (languageValue.ToString() == "bak")
                 {
                     System.Globalization.CultureInfo myCultureInfo = System.Threading.Thread.CurrentThread.CurrentUICulture;
-                    System.Globalization.CultureInfo myCultureInfo2 = System.Threading.Thread.CurrentThread.CurrentCulture;
                     if (myCultureInfo.Name != "zh-CN" && myCultureInfo.Name != "zh-TW" && myCultureInfo.Name != "en-CN" && myCultureInfo.Name != "en-US")
                     {
                         System.Threading.Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("en-CN");
@@ -471,9 +467,9 @@ namespace CardPrint
                 // Only the value "Language" enables the ADD mapping. The mapping is "bak" to
                 // ru-RU, "rus" and "eng" to en-CN, and "zho" to zh-CN. Any other value leaves the
                 // culture unchanged.
-                if (network.ToString() == "Language")
+                if (languageValue.ToString() == "Language")
                 {
-                    switch (language.ToString())
+                    switch (addValue.ToString())
                     {
                         case "bak":
                             System.Threading.Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("ru-RU");
@@ -518,7 +514,6 @@ namespace CardPrint
         {
             try
             {
-                int iIndex = cmbType.SelectedIndex;
                 FrmSetETH frm = new FrmSetETH(this.IP, this._PORT);
                 if (System.Windows.Forms.DialogResult.Abort == frm.ShowDialog(this)) return;
                 // The stored address and port, and the port the printer and panels use, are only
@@ -575,7 +570,6 @@ namespace CardPrint
 
             StringBuilder network_txt = new StringBuilder(1000);
             SetIniFile.GetPrivateProfileString("PrinterName", "IP", "", network_txt, 1000, lfilename);
-            string temp2 = network_txt.ToString();
         }
 
 
@@ -596,10 +590,10 @@ namespace CardPrint
                     StringBuilder ip_txt = new StringBuilder(1000);
                     string lfilename = string.Format("{0}Config.ini", System.AppDomain.CurrentDomain.BaseDirectory);
                     SetIniFile.GetPrivateProfileString("ETH", "IP", "", ip_txt, 1000, lfilename);
-                    StringBuilder language = new StringBuilder(1000);
-                    SetIniFile.GetPrivateProfileString("ETH", "PORT", "", language, 1000, lfilename);
+                    StringBuilder port_txt = new StringBuilder(1000);
+                    SetIniFile.GetPrivateProfileString("ETH", "PORT", "", port_txt, 1000, lfilename);
                     string ip = ip_txt.ToString();
-                    string port = language.ToString();
+                    string port = port_txt.ToString();
                     // If the ETH IP or PORT key is missing or blank, the address dialog is
                     // used instead. Aborting it, or leaving any part empty, keeps the previous
                     // port and button state.

@@ -44,7 +44,6 @@ namespace CardPrint.MyControl
             try
             {
                 mainform.WindowState = FormWindowState.Minimized;
-                int Iindex = cmbLanguage.SelectedIndex;
                 ComboBoxItem item = cmbLanguage.SelectedItem as ComboBoxItem;
                 // If SelectedItem is not a ComboBoxItem, item is null and this throws; the catch
                 // shows the message and the finally still restores the main window.
@@ -264,12 +263,11 @@ namespace CardPrint.MyControl
                 if (item != null)
                 {
                     resources.ApplyResources(item, item.Name);
-                    ToolStripMenuItem menu = (ToolStripMenuItem)item;
-                    if (menu.DropDownItems.Count > 0)
+                    if (item.DropDownItems.Count > 0)
                     {
                         // A separator or other item type in a drop-down gets its resources without
                         // a walk of its own.
-                        foreach (ToolStripItem item2 in menu.DropDownItems)
+                        foreach (ToolStripItem item2 in item.DropDownItems)
                         {
                             if (item2 is ToolStripMenuItem) Loading((ToolStripMenuItem)item2, resources);
                             else Loading(item2, resources);
@@ -314,10 +312,8 @@ namespace CardPrint.MyControl
         {
             try
             {
-                // resources and ci are used only to read the culture name below; the list texts
-                // come from LanguageHandle.
-                System.Resources.ResourceManager resources = new System.Resources.ResourceManager(
-                     "CardPrint.MyControl.SystemUserControl", System.Reflection.Assembly.GetExecutingAssembly());
+                // ci is used only to read the culture name below; the list texts come from
+                // LanguageHandle.
                 CultureInfo ci = Thread.CurrentThread.CurrentCulture;
                 // Detached while the list is filled and selected, so opening the panel does not
                 // run the switch, save the setting or minimize the main window.

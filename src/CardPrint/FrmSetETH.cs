@@ -121,17 +121,17 @@ namespace CardPrint
 		/// </summary>
 		private void CheckError()
 		{
-			string languageText = LanguageHandle.GetLanguageText(base.GetType(), "IPError");
-			string languageText2 = LanguageHandle.GetLanguageText(base.GetType(), "PortError");
+			string ipErrorText = LanguageHandle.GetLanguageText(base.GetType(), "IPError");
+			string portErrorText = LanguageHandle.GetLanguageText(base.GetType(), "PortError");
 			if (string.IsNullOrWhiteSpace(this.txtIP1.Text) || string.IsNullOrWhiteSpace(this.txtIP2.Text) || string.IsNullOrWhiteSpace(this.txtIP3.Text) || string.IsNullOrWhiteSpace(this.txtIP4.Text))
 			{
 				this.txtIP1.Focus();
-				throw new Exception(languageText);
+				throw new Exception(ipErrorText);
 			}
 			if (string.IsNullOrWhiteSpace(this.txtPort.Text))
 			{
 				this.txtPort.Focus();
-				throw new Exception(languageText2);
+				throw new Exception(portErrorText);
 			}
 		}
 
@@ -163,8 +163,8 @@ namespace CardPrint
 			try
 			{
 				this.CheckError();
-				string iP = this.Ip1 + "." + this.Ip2 + "." + this.Ip3 + "." + this.Ip4;
-				SetIniFile.WritePrivateProfileString("ETH", "IP", iP, this.path);
+				string ip = this.Ip1 + "." + this.Ip2 + "." + this.Ip3 + "." + this.Ip4;
+				SetIniFile.WritePrivateProfileString("ETH", "IP", ip, this.path);
 				SetIniFile.WritePrivateProfileString("ETH", "PORT", this.m_Port, this.path);
 				// Closes only after both keys are written; on a validation error the message is
 				// shown and the dialog stays open.
@@ -223,7 +223,7 @@ namespace CardPrint
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(FrmSetETH));
+			ComponentResourceManager resources = new ComponentResourceManager(typeof(FrmSetETH));
 			this.txtIP1 = new TextBox();
 			this.txtIP4 = new TextBox();
 			this.txtIP3 = new TextBox();
@@ -238,41 +238,41 @@ namespace CardPrint
 			this.btnOK = new Button();
 			this.btnColse = new Button();
 			base.SuspendLayout();
-			componentResourceManager.ApplyResources(this.txtIP1, "txtIP1");
+			resources.ApplyResources(this.txtIP1, "txtIP1");
 			this.txtIP1.Name = "txtIP1";
 			this.txtIP1.KeyPress += new KeyPressEventHandler(this.txtIP1_KeyPress);
-			componentResourceManager.ApplyResources(this.txtIP4, "txtIP4");
+			resources.ApplyResources(this.txtIP4, "txtIP4");
 			this.txtIP4.Name = "txtIP4";
 			this.txtIP4.KeyPress += new KeyPressEventHandler(this.txtIP4_KeyPress);
-			componentResourceManager.ApplyResources(this.txtIP3, "txtIP3");
+			resources.ApplyResources(this.txtIP3, "txtIP3");
 			this.txtIP3.Name = "txtIP3";
 			this.txtIP3.KeyPress += new KeyPressEventHandler(this.txtIP3_KeyPress);
-			componentResourceManager.ApplyResources(this.txtIP2, "txtIP2");
+			resources.ApplyResources(this.txtIP2, "txtIP2");
 			this.txtIP2.Name = "txtIP2";
 			this.txtIP2.KeyPress += new KeyPressEventHandler(this.txtIP2_KeyPress);
-			componentResourceManager.ApplyResources(this.label7, "label7");
+			resources.ApplyResources(this.label7, "label7");
 			this.label7.Name = "label7";
-			componentResourceManager.ApplyResources(this.label2, "label2");
+			resources.ApplyResources(this.label2, "label2");
 			this.label2.Name = "label2";
-			componentResourceManager.ApplyResources(this.label10, "label10");
+			resources.ApplyResources(this.label10, "label10");
 			this.label10.Name = "label10";
-			componentResourceManager.ApplyResources(this.lble11, "lble11");
+			resources.ApplyResources(this.lble11, "lble11");
 			this.lble11.Name = "lble11";
-			componentResourceManager.ApplyResources(this.label1, "label1");
+			resources.ApplyResources(this.label1, "label1");
 			this.label1.Name = "label1";
-			componentResourceManager.ApplyResources(this.label3, "label3");
+			resources.ApplyResources(this.label3, "label3");
 			this.label3.Name = "label3";
-			componentResourceManager.ApplyResources(this.txtPort, "txtPort");
+			resources.ApplyResources(this.txtPort, "txtPort");
 			this.txtPort.Name = "txtPort";
-			componentResourceManager.ApplyResources(this.btnOK, "btnOK");
+			resources.ApplyResources(this.btnOK, "btnOK");
 			this.btnOK.Name = "btnOK";
 			this.btnOK.UseVisualStyleBackColor = true;
 			this.btnOK.Click += new EventHandler(this.btnOK_Click);
-			componentResourceManager.ApplyResources(this.btnColse, "btnColse");
+			resources.ApplyResources(this.btnColse, "btnColse");
 			this.btnColse.Name = "btnColse";
 			this.btnColse.UseVisualStyleBackColor = true;
 			this.btnColse.Click += new EventHandler(this.btnColse_Click);
-			componentResourceManager.ApplyResources(this, "$this");
+			resources.ApplyResources(this, "$this");
 			base.AutoScaleMode = AutoScaleMode.Font;
 			base.Controls.Add(this.btnColse);
 			base.Controls.Add(this.btnOK);

@@ -66,8 +66,8 @@ namespace App.AssemblyLoading
                         // The resource name is derived from the UTF-16 bytes of the short name, so
                         // the embedded resource must be named the same way.
                         string resourceName =
-                            StringLookup.KX0HrYNeb(7936) +
-                            Convert.ToBase64String(StringLookup.BjkXsyRir(bytes));
+                            StringLookup.GetString(7936) +
+                            Convert.ToBase64String(StringLookup.EncodeName(bytes));
                         Stream manifestResourceStream =
                             typeof(MetadataHandles).Assembly.GetManifestResourceStream(resourceName);
                         if (manifestResourceStream != null)
@@ -102,7 +102,7 @@ namespace App.AssemblyLoading
                                     // Each library gets its own folder under the temp path, named
                                     // after its resource.
                                     string tempFolder = Path.Combine(Path.GetTempPath(), resourceName);
-                                    string filePath = Path.Combine(tempFolder, assemblyName + StringLookup.KX0HrYNeb(7968));
+                                    string filePath = Path.Combine(tempFolder, assemblyName + StringLookup.GetString(7968));
                                     // The file is rewritten if it is missing, or if this process
                                     // has not written it yet, so a stale copy from an earlier run
                                     // gets replaced.

@@ -9,12 +9,12 @@ namespace StringTable
     /// </summary>
     internal static class StringLookup
     {
-        internal static string KX0HrYNeb(int index)
+        internal static string GetString(int index)
         {
             throw new NotSupportedException("The hidden string table is not available.");
         }
 
-        internal static byte[] BjkXsyRir(byte[] data)
+        internal static byte[] EncodeName(byte[] data)
         {
             throw new NotSupportedException("The hidden string table is not available.");
         }

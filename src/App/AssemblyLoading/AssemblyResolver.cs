@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -17,7 +16,6 @@ namespace App.AssemblyLoading
     /// </summary>
     internal class AssemblyResolver
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void EnsureResolverInstalled()
         {
             // Not locked, so two threads calling this at once could both subscribe the handler.
@@ -29,7 +27,6 @@ namespace App.AssemblyLoading
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static Assembly OnAssemblyResolve(object sender, ResolveEventArgs e)
         {
             // One lock covers the whole resolve, so lookups, loads and cache writes never overlap.
@@ -153,7 +150,6 @@ namespace App.AssemblyLoading
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetShortName(string name)
         {
             string text = name.Trim();

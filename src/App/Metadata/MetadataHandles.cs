@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace App.Metadata
 {
@@ -11,7 +10,6 @@ namespace App.Metadata
         /// </summary>
         internal static global::System.ModuleHandle CurrentModuleHandle = typeof(MetadataHandles).Assembly.GetModules()[0].ModuleHandle;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static global::System.RuntimeTypeHandle GetTypeHandle(int token)
         {
 
@@ -19,7 +17,6 @@ namespace App.Metadata
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static global::System.RuntimeFieldHandle GetFieldHandle(int token)
         {
 

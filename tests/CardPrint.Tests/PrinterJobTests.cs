@@ -48,7 +48,7 @@ namespace CardPrint.Tests
         }
 
         [Fact]
-        public void EthernetAskssForTheAddressOnceSavesItUsesItNextTimeAndConfirmChangesIt()
+        public void EthernetAsksForTheAddressOnceSavesItUsesItNextTimeAndConfirmChangesIt()
         {
             using (Stub stub = new Stub())
             {

@@ -40,8 +40,7 @@ namespace CardPrint.MyControl
 
         private ComponentResourceManager GetResources()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(GetType());
-            return resources;
+            return new System.ComponentModel.ComponentResourceManager(GetType());
         }
         private System.Windows.Forms.Button btnClear;
         private System.Windows.Forms.Button btnRead;

@@ -205,8 +205,8 @@ namespace CardPrint.MyControl
 
             // The scale is the target dpi divided by the source dpi on each axis. At 300 dpi, a 96
             // dpi image 960 pixels wide becomes 3000 pixels wide.
-            nPercentW = (dpi / (float)imgToResize.HorizontalResolution);
-            nPercentH = (dpi / (float)imgToResize.VerticalResolution);
+            nPercentW = (dpi / imgToResize.HorizontalResolution);
+            nPercentH = (dpi / imgToResize.VerticalResolution);
 
             int destWidth = (int)(sourceWidth * nPercentW);
             int destHeight = (int)(sourceHeight * nPercentH);

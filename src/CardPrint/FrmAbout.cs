@@ -43,20 +43,20 @@ namespace CardPrint
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(FrmAbout));
+			ComponentResourceManager resources = new ComponentResourceManager(typeof(FrmAbout));
 			this.lblProduct = new Label();
 			this.lblVersion = new Label();
 			this.btnOK = new Button();
 			base.SuspendLayout();
-			componentResourceManager.ApplyResources(this.lblProduct, "lblProduct");
+			resources.ApplyResources(this.lblProduct, "lblProduct");
 			this.lblProduct.Name = "lblProduct";
-			componentResourceManager.ApplyResources(this.lblVersion, "lblVersion");
+			resources.ApplyResources(this.lblVersion, "lblVersion");
 			this.lblVersion.Name = "lblVersion";
-			componentResourceManager.ApplyResources(this.btnOK, "btnOK");
+			resources.ApplyResources(this.btnOK, "btnOK");
 			this.btnOK.Name = "btnOK";
 			this.btnOK.UseVisualStyleBackColor = true;
 			this.btnOK.Click += new EventHandler(this.btnOK_Click);
-			componentResourceManager.ApplyResources(this, "$this");
+			resources.ApplyResources(this, "$this");
 			base.AcceptButton = this.btnOK;
 			base.AutoScaleMode = AutoScaleMode.Font;
 			base.Controls.Add(this.btnOK);

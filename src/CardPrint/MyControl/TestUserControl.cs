@@ -534,7 +534,7 @@ namespace CardPrint.MyControl
                     {
                         // The file is read in 409600-byte chunks. A chunk shorter than the buffer,
                         // or an empty one, ends the loop. Each chunk is shown either as decoded
-                        // text or as "0x41" style hex without separators, and is also kept in
+                        // text or as "0x41 " style hex, one space after each byte, and is also kept in
                         // SendString. One decoder keeps a character split between two chunks whole.
                         byte[] SendTemp = new byte[409600];
                         System.Text.Encoding encoding = System.Text.Encoding.GetEncoding(CastUtility.GetLanguageString());

@@ -13,13 +13,7 @@ namespace CardPrint.MyControl
     /// </summary>
     public class SettingUserControl : UserControl
     {
-        private IOPort _IOPort;
-
-        public IOPort m_IOPort
-        {
-            get { return this._IOPort; }
-            set { this._IOPort = value; }
-        }
+        public IOPort m_IOPort { get; set; }
 
         private BasePrinter m_BasePrinter = new BasePrinter();
 
